@@ -1,0 +1,13 @@
+namespace BririMex.Observer
+{
+	/// <summary>
+	/// Chooses which output the publishing dialog produces.
+	/// </summary>
+	public enum PublishingDlgType
+	{
+		Print,
+		PDF,
+		RTF,
+	}
+
+}
