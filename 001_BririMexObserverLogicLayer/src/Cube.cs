@@ -176,7 +176,7 @@ namespace BririMex.Observer.LogicLayer
 
 		public void Refresh()
 		{
-			
+			this.initialized = false;
 		}
 
 		/// <summary>

@@ -111,10 +111,7 @@ namespace BririMex.Observer.LogicLayer
 		public void GetObjectData(SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{			
 			info.AddValue(NAME,this.name);
-			// The key is written only when xmlData is set; a view saved without it throws on load
-			// because GetString finds no entry.
-			if(this.xmlData!=null)
-				info.AddValue(XMLDATA,Encryption.Encrypt(xmlData));
+			info.AddValue(XMLDATA,Encryption.Encrypt(xmlData));
 			// Key names here must match the deserialization constructor exactly.
 			info.AddValue(YDIM,this.ydims);
 			info.AddValue(XDIM,this.xdims);
