@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BririMex.Observer.LogicLayer;
-using BririMex.Observer.Resources;
 using BririMex.UI.Controls;
 
 namespace BririMex.Observer {

@@ -4,15 +4,10 @@ using System.Drawing;
 using System.ComponentModel;
 
 using BririMex.Observer.LogicLayer ;
+using BririMex.UI.Controls ;
 
 namespace BririMex.Observer
 {
-	#region Enumerations
-	/// <summary>
-	/// Print writes to no file, so the file name controls are hidden for it.
-	/// </summary>
-	public enum PublishingDlgType { PDF, RTF, Print } 
-	#endregion
 	#region BoxItem
 	/// <summary>
 	/// BoxItem class for insertion to CheckListbox. All Notes and TagList and Table inserted to CheckListBox will 
