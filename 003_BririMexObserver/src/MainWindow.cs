@@ -23,7 +23,7 @@ namespace BririMex.Observer
 		private const string ImageType = "gif" ;
 		private const string HtmlType = "html" ;
 		private const int ImageSize = 1200 ;
-		private const string HelpFileName = @"\Observer.chm" ;
+		private const string HelpFileName = "Observer.chm" ;
 		private const string FontName = "Tahoma" ;
 		private const float HeadingFontSize = 14.0f ;
 		private const float SubHeadingFontSize = 12.0f ;
@@ -1419,7 +1419,7 @@ namespace BririMex.Observer
 
 		private void ShowHelp()
 		{  
-			String helpFileName = Path.GetDirectoryName(Application.ExecutablePath) + HelpFileName ;
+			String helpFileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), HelpFileName) ;
 			Help.ShowHelp(this, helpFileName) ;
  		}
 
@@ -2715,12 +2715,12 @@ namespace BririMex.Observer
 
 		private void miDatabase_Properties_Click(object sender, System.EventArgs e)
 		{
-			
+			Properties();
 		}
 
 		private void miDatabase_Refresh_Click(object sender, System.EventArgs e)
 		{
-			Refresh();
+			RefreshOp();
 		}
 		#endregion
 
