@@ -1,0 +1,51 @@
+// Stands in for AxSHDocVw, the Windows Forms wrapper of the web browser control: an empty control.
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace AxSHDocVw
+{
+	/// <summary>
+	/// A plain control with the designer's properties; ExecWB does nothing.
+	/// </summary>
+	public class AxWebBrowser : Control, ISupportInitialize
+	{
+		private AxHost.State ocxState;
+		private ContainerControl containingControl;
+
+		public AxHost.State OcxState
+		{
+			get
+			{
+				return ocxState;
+			}
+			set
+			{
+				ocxState = value;
+			}
+		}
+
+		public ContainerControl ContainingControl
+		{
+			get
+			{
+				return containingControl;
+			}
+			set
+			{
+				containingControl = value;
+			}
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
+		public void ExecWB(SHDocVw.OLECMDID cmdID, SHDocVw.OLECMDEXECOPT cmdexecopt, ref object pvaIn, ref object pvaOut)
+		{
+		}
+	}
+}
