@@ -31,8 +31,9 @@ namespace BririMex.Observer
 			g.DrawString("Measures", font, brush, YDimPt.X + TICKSIZE, YDimPt.Y - font.Height);
 			g.DrawString("Y", font, brush, ZDimPt.X + TICKSIZE, ZDimPt.Y - font.Height);
 
+			// The X axis' names are written across too: Mono draws no vertical text.
 			int count = this.XDims.Count + COUNTADD;
-			DrawTicks(CenterPt, (XDimPt.X - CenterPt.X) / count, 0, true, this.XDims, font, brush, g);
+			DrawTicks(CenterPt, (XDimPt.X - CenterPt.X) / count, 0, false, this.XDims, font, brush, g);
 			count = this.YDims.Count + COUNTADD;
 			DrawTicks(CenterPt, (ZDimPt.X - CenterPt.X) / count, (ZDimPt.Y - CenterPt.Y) / count, false, this.YDims, font, brush, g);
 			count = this.Measuers.Count + COUNTADD;
