@@ -1,0 +1,282 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using BririMex.Observer;
+using BririMex.Observer.LogicLayer;
+using BririMex.UI.Controls;
+using Xunit;
+
+namespace BririMex.Tests
+{
+	/// <summary>
+	/// The main window's jobs, run through its own methods on the sample document.
+	/// </summary>
+	public class MainWindowTests : IDisposable
+	{
+		private MainWindow window = new MainWindow();
+		private Document document = LogicLayerTests.SampleDocument();
+
+		public MainWindowTests()
+		{
+			window.Show();
+			Ui.Set(window, "document", document);
+			Ui.Call(window, "PopulateTree");
+		}
+
+		public void Dispose()
+		{
+			window.Dispose();
+		}
+
+		private OlapConnection Connection
+		{
+			get { return (OlapConnection)document.Connections["FoodMart"]; }
+		}
+
+		private Cube Sales
+		{
+			get { return (Cube)Connection.Cubes["Sales"]; }
+		}
+
+		private LogicalView View
+		{
+			get { return (LogicalView)Sales.Views["Sales by store"]; }
+		}
+
+		private string Shown
+		{
+			get { return ((RichTextBox)Ui.Get(window, "rtbData")).Text; }
+		}
+
+		/// <summary>The tree node under the root found by its path of texts, or null.</summary>
+		private TreeNode Node(params string[] path)
+		{
+			TreeNode node = ((TreeView)Ui.Get(window, "Projecttree")).Nodes[0];
+			foreach (string text in path)
+			{
+				TreeNode found = null;
+				foreach (TreeNode child in node.Nodes)
+				{
+					if (child.Text == text)
+					{
+						found = child;
+					}
+				}
+				if (found == null)
+				{
+					return null;
+				}
+				node = found;
+			}
+			return node;
+		}
+
+		private void Select(params string[] path)
+		{
+			TreeNode node = Node(path);
+			node.TreeView.SelectedNode = node;
+			Assert.Same(node, Ui.Get(window, "MenuNode"));
+		}
+
+		private static void Run(object target, string handler)
+		{
+			Ui.Call(target, handler, null, EventArgs.Empty);
+		}
+
+		[Fact]
+		public void TreeHoldsTheDocumentAndFindsItsItems()
+		{
+			Select("FoodMart");
+			Assert.Contains("Warehouse", Shown);
+
+			Select("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Remark");
+
+			Assert.Same(Connection, Ui.Call(window, "GetMenuConnection"));
+			Assert.Same(Sales, Ui.Call(window, "GetMenuCube"));
+			Assert.Same(View, Ui.Call(window, "GetMenuView"));
+			Assert.Same(View.Notes["Remark"], Ui.Call(window, "GetMenuNote"));
+			Assert.Contains("Sales rose.", Shown);
+		}
+
+		[Fact]
+		public void CubeShowsItsMembersAndALongLevelEndsInDots()
+		{
+			Select("FoodMart", "Sales");
+
+			Assert.Contains("Month: January February", Shown);
+			Assert.Contains("Product Name: Apple Juice", Shown);
+			Assert.Contains(" ...", Shown);
+		}
+
+		[Fact]
+		public void ViewIsLaidOutAndKeepsItsLayoutAfterLeaving()
+		{
+			Select("FoodMart", "Sales", "Views", "Sales by store");
+			AxOWC11.AxPivotTable pivot = (AxOWC11.AxPivotTable)Ui.Get(window, "axPivotTable");
+			string layout = pivot.XMLData;
+			Assert.Contains("<RowAxis><FieldSet Name=\"Store\"", layout);
+			Assert.Contains("<ColumnAxis><FieldSet Name=\"Time\"", layout);
+			Assert.Contains("<Total Name=\"Unit Sales\"", layout);
+
+			Select("FoodMart", "Sales", "Views", "Sales by store", "Notes");
+			Assert.Equal(layout, View.XmlData);
+			pivot.XMLData = "<PivotTable ConnectionString=\"\" DataMember=\"\" TitleBar=\"False\" />";
+
+			Select("FoodMart", "Sales", "Views", "Sales by store");
+			Assert.Equal(layout, pivot.XMLData);
+		}
+
+		[Fact]
+		public void NewConnectionAddsTheCatalogAndRefusesOtherProviders()
+		{
+			Ui.Call(window, "NewDocument");
+			Ui.Answering(delegate { Run(window, "miDatabase_NewConnection_Click"); },
+				Ui.Type("Provider=SQLOLEDB;Data Source=server"),
+				Ui.Message("only supports MSOLAP providers", DialogResult.OK));
+			Assert.Null(Node("FoodMart"));
+
+			Ui.Answering(delegate { Run(window, "miDatabase_NewConnection_Click"); }, Ui.Type(LogicLayerTests.SampleConnection));
+
+			Assert.Equal(3, Node("FoodMart").Nodes.Count);
+			Assert.NotNull(Node("FoodMart", "Budget", "Views"));
+			Assert.EndsWith("Untitled.obs*", window.Text);
+		}
+
+		[Fact]
+		public void PropertiesChangeTheConnectionStringOfAnMsolapProviderOnly()
+		{
+			Select("FoodMart");
+			string changed = LogicLayerTests.SampleConnection + ";Timeout=5";
+
+			Ui.Answering(delegate { Run(window, "miDatabase_Properties_Click"); }, Ui.Type(changed));
+			Assert.Equal(changed, Connection.ConnectionString);
+
+			Ui.Answering(delegate { Run(window, "miDatabase_Properties_Click"); },
+				Ui.Type("Provider=SQLOLEDB;Data Source=server"),
+				Ui.Message("only supports MSOLAP providers", DialogResult.OK));
+			Assert.Equal(changed, Connection.ConnectionString);
+		}
+
+		[Fact]
+		public void RefreshLoadsTheCatalogAndTheCubeAgain()
+		{
+			Select("FoodMart");
+			Hashtable cubes = Connection.Cubes;
+			Run(window, "miDatabase_Refresh_Click");
+			Assert.NotSame(cubes, Connection.Cubes);
+			Assert.Equal(cubes.Count, Connection.Cubes.Count);
+
+			Ui.Call(window, "PopulateTree");
+			Select("FoodMart", "Sales");
+			ArrayList dimensions = Sales.Dimensions;
+			Run(window, "miItem_Refersh_Click");
+			Assert.NotSame(dimensions, Sales.Dimensions);
+			Assert.Contains("Product Name: Apple Juice", Shown);
+		}
+
+		[Fact]
+		public void NotesAreWrittenEditedAndDeleted()
+		{
+			Select("FoodMart", "Sales", "Views", "Sales by store");
+			Ui.Answering(delegate { Run(window, "mnNote_New_Click"); }, delegate(Form dialog)
+			{
+				((TextBox)Ui.Get(dialog, "tbTitle")).Text = "Plan";
+				((NoteEditor)Ui.Get(dialog, "neEditor")).NoteData = @"{\rtf1\ansi Open two stores.\par}";
+				Ui.Call(dialog, "OnSave");
+			});
+			Assert.NotNull(Node("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Plan"));
+			Assert.Contains("Open two stores.", Shown);
+
+			Select("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Plan");
+			Ui.Answering(delegate { Run(window, "miItem_EditItem_Click"); }, delegate(Form dialog)
+			{
+				((NoteEditor)Ui.Get(dialog, "neEditor")).NoteData = @"{\rtf1\ansi Open three stores.\par}";
+				Ui.Call(dialog, "OnSave");
+			});
+			Assert.Contains("Open three stores.", Shown);
+
+			Ui.Answering(delegate { Run(window, "miItem_Delete_Click"); }, Ui.Message("Are you sure", DialogResult.Yes));
+			Assert.False(View.Notes.Contains("Plan"));
+			Assert.Null(Node("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Plan"));
+		}
+
+		[Fact]
+		public void DeleteRemovesTheViewAndTheCatalog()
+		{
+			Select("FoodMart", "Sales", "Views", "Sales by store");
+			Ui.Answering(delegate { Run(window, "miItem_Delete_Click"); }, Ui.Message("Are you sure", DialogResult.Yes));
+			Assert.Equal(0, Sales.Views.Count);
+			Assert.Null(Node("FoodMart", "Sales", "Views", "Sales by store"));
+
+			Select("FoodMart");
+			Ui.Answering(delegate { Run(window, "miItem_Delete_Click"); }, Ui.Message("Are you sure", DialogResult.Yes));
+			Assert.Equal(0, document.Connections.Count);
+			Assert.Null(Node("FoodMart"));
+		}
+
+		[Fact]
+		public void PreferencesSwitchTheColourScheme()
+		{
+			bool enhanced = GeneralRegistry.GetColorScheme();
+			try
+			{
+				Ui.Answering(delegate { Run(window, "miFile_Prefrences_Click"); }, delegate(Form dialog)
+				{
+					((RadioButton)Ui.Get(dialog, enhanced ? "rbSystemColors" : "rbEnhanced")).Checked = true;
+					Ui.Call(dialog, "OnSave");
+				});
+				Assert.Equal(!enhanced, GeneralRegistry.GetColorScheme());
+				Assert.Equal(ColorManager.BackgroundColor, ((RichTextBox)Ui.Get(window, "rtbData")).BackColor);
+			}
+			finally
+			{
+				GeneralRegistry.SetColorScheme(enhanced);
+			}
+		}
+
+		[Fact]
+		public void AboutShowsTheNameAndVersion()
+		{
+			string shown = null;
+			Ui.Answering(delegate { Run(window, "miHelp_About_Click"); }, delegate(Form dialog)
+			{
+				shown = dialog.Text + " " + Texts(dialog);
+				dialog.DialogResult = DialogResult.OK;
+			});
+			Assert.Contains("Observer", shown);
+			Assert.Contains("Version:" + Application.ProductVersion, shown);
+		}
+
+		private static string Texts(Control control)
+		{
+			string texts = control.Text;
+			foreach (Control child in control.Controls)
+			{
+				texts += " " + Texts(child);
+			}
+			return texts;
+		}
+
+		[Fact]
+		public void HelpOpensObserverChmBesideTheProgram()
+		{
+			string seen = Path.GetTempFileName();
+			string viewer = Path.GetTempFileName();
+			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > " + seen + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+
+			Run(window, "miHelp_Content_Click");
+
+			for (int i = 0; i < 50 && new FileInfo(seen).Length == 0; i++)
+			{
+				Thread.Sleep(100);
+			}
+			Assert.Equal(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Observer.chm"), File.ReadAllText(seen).Trim());
+		}
+	}
+}
