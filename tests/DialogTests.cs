@@ -64,6 +64,7 @@ namespace BririMex.Tests
 		public void ViewEditorTakesItemsDroppedOnTheAxesAndSavesTheView()
 		{
 			LogicalView view = new LogicalView();
+			view.XmlData = "<PivotTable />";
 			ViewEditorDlg editor = OpenEditor(Sales, view);
 			Drop(editor, "expdoDimensions", "Time", Between(editor, "CenterPt", "XDimPt", 0.5f));
 			Drop(editor, "expdoDimensions", "Store", Between(editor, "CenterPt", "ZDimPt", 0.5f));
@@ -75,6 +76,7 @@ namespace BririMex.Tests
 
 			Assert.Equal(DialogResult.OK, editor.DialogResult);
 			Assert.Equal("Sales by month", view.Name);
+			Assert.Null(view.XmlData);
 			Assert.Equal(new object[] { "Time" }, view.XDims.ToArray());
 			Assert.Equal(new object[] { "Store" }, view.YDims.ToArray());
 			Assert.Equal(new object[] { "Unit Sales" }, view.Measuers.ToArray());

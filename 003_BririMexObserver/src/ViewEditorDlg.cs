@@ -101,6 +101,8 @@ namespace BririMex.Observer
 				this.SaveArray(this.logicView.YDims,this.YDims);
 				this.SaveArray(this.logicView.XDims,this.XDims);
 				this.logicView.Name = this.tbxViewName.Text;
+				// The pivot layout kept from an earlier display is laid out again from the new axes.
+				this.logicView.XmlData = null;
 
 				// Page dimensions are whatever stays in the dimensions list, meaning every
 				// dimension not placed on an axis.
