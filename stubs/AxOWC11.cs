@@ -27,47 +27,12 @@ namespace AxOWC11
 	/// What the pivot table and the chart share: the designer's properties, painting and
 	/// ExportPicture.
 	/// </summary>
-	public abstract class AxOwcControl : Control, ISupportInitialize
+	public abstract class AxOwcControl : Stubs.AxControl
 	{
-		private AxHost.State ocxState;
-		private ContainerControl containingControl;
-
 		protected AxOwcControl()
 		{
 			BackColor = Color.White;
 			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
-		}
-
-		public AxHost.State OcxState
-		{
-			get
-			{
-				return ocxState;
-			}
-			set
-			{
-				ocxState = value;
-			}
-		}
-
-		public ContainerControl ContainingControl
-		{
-			get
-			{
-				return containingControl;
-			}
-			set
-			{
-				containingControl = value;
-			}
-		}
-
-		public void BeginInit()
-		{
-		}
-
-		public void EndInit()
-		{
 		}
 
 		/// <summary>

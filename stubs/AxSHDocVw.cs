@@ -7,7 +7,21 @@ namespace AxSHDocVw
 	/// <summary>
 	/// A plain control with the designer's properties; ExecWB does nothing.
 	/// </summary>
-	public class AxWebBrowser : Control, ISupportInitialize
+	public class AxWebBrowser : Stubs.AxControl
+	{
+		public void ExecWB(SHDocVw.OLECMDID cmdID, SHDocVw.OLECMDEXECOPT cmdexecopt, ref object pvaIn, ref object pvaOut)
+		{
+		}
+	}
+}
+
+namespace Stubs
+{
+	/// <summary>
+	/// What the stand-ins for ActiveX wrappers share: a plain control with the properties and
+	/// ISupportInitialize that the designer's code sets.
+	/// </summary>
+	public abstract class AxControl : Control, ISupportInitialize
 	{
 		private AxHost.State ocxState;
 		private ContainerControl containingControl;
@@ -41,10 +55,6 @@ namespace AxSHDocVw
 		}
 
 		public void EndInit()
-		{
-		}
-
-		public void ExecWB(SHDocVw.OLECMDID cmdID, SHDocVw.OLECMDEXECOPT cmdexecopt, ref object pvaIn, ref object pvaOut)
 		{
 		}
 	}

@@ -170,7 +170,10 @@ namespace BririMex.Tests
 			}
 			Assert.Contains(bookmarks + "<item page=\"4\">Data Table</item>", outline);
 
-			Assert.Contains("Pages:           2", Poppler("pdfinfo", "\"" + Export(false) + "\""));
+			string brief = Export(false);
+			Assert.Contains("Pages:           2", Poppler("pdfinfo", "\"" + brief + "\""));
+			File.Delete(pdf);
+			File.Delete(brief);
 		}
 	}
 }
