@@ -127,12 +127,8 @@ namespace BririMex.Tests
 		private string Export(bool withNotes)
 		{
 			string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
-			MainWindow window = new MainWindow();
-			window.Show();
-			Ui.Set(window, "document", document);
-			Ui.Call(window, "PopulateTree");
-			TreeNode view = ((TreeView)Ui.Get(window, "Projecttree")).Nodes[0].Nodes[0].Nodes[1].Nodes[0].Nodes[0];
-			view.TreeView.SelectedNode = view;
+			MainWindow window = Ui.Open(document);
+			Ui.Select(window, "FoodMart", "Sales", "Views", "Sales by store");
 			Ui.Answering(delegate { Ui.Call(window, "miItem_PDF_Click", null, EventArgs.Empty); }, delegate(Form dialog)
 			{
 				((TextBox)Ui.Get(dialog, "tbFileName")).Text = pdf;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -17,14 +15,12 @@ namespace BririMex.Tests
 	/// </summary>
 	public class MainWindowTests : IDisposable
 	{
-		private MainWindow window = new MainWindow();
+		private MainWindow window;
 		private Document document = LogicLayerTests.SampleDocument();
 
 		public MainWindowTests()
 		{
-			window.Show();
-			Ui.Set(window, "document", document);
-			Ui.Call(window, "PopulateTree");
+			window = Ui.Open(document);
 		}
 
 		public void Dispose()
@@ -52,34 +48,14 @@ namespace BririMex.Tests
 			get { return ((RichTextBox)Ui.Get(window, "rtbData")).Text; }
 		}
 
-		/// <summary>The tree node under the root found by its path of texts, or null.</summary>
 		private TreeNode Node(params string[] path)
 		{
-			TreeNode node = ((TreeView)Ui.Get(window, "Projecttree")).Nodes[0];
-			foreach (string text in path)
-			{
-				TreeNode found = null;
-				foreach (TreeNode child in node.Nodes)
-				{
-					if (child.Text == text)
-					{
-						found = child;
-					}
-				}
-				if (found == null)
-				{
-					return null;
-				}
-				node = found;
-			}
-			return node;
+			return Ui.Node(window, path);
 		}
 
 		private void Select(params string[] path)
 		{
-			TreeNode node = Node(path);
-			node.TreeView.SelectedNode = node;
-			Assert.Same(node, Ui.Get(window, "MenuNode"));
+			Ui.Select(window, path);
 		}
 
 		private static void Run(object target, string handler)

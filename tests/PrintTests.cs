@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using BririMex.Observer;
-using BririMex.Observer.LogicLayer;
 using BririMex.UI.Controls;
 using Xunit;
 
@@ -19,16 +18,12 @@ namespace BririMex.Tests
 	/// </summary>
 	public class PrintTests : IDisposable
 	{
-		private MainWindow window = new MainWindow();
-		private Document document = LogicLayerTests.SampleDocument();
+		private MainWindow window = Ui.Open(LogicLayerTests.SampleDocument());
 		private PrintDocument printDocument;
 		private RichTextBoxPrintCtrl pane;
 
 		public PrintTests()
 		{
-			window.Show();
-			Ui.Set(window, "document", document);
-			Ui.Call(window, "PopulateTree");
 			printDocument = (PrintDocument)Ui.Get(window, "printDocument");
 			pane = (RichTextBoxPrintCtrl)Ui.Get(window, "rtbData");
 		}
@@ -89,8 +84,7 @@ namespace BririMex.Tests
 		[Fact]
 		public void ViewPrintsItsChartNotesAndTable()
 		{
-			TreeNode view = ((TreeView)Ui.Get(window, "Projecttree")).Nodes[0].Nodes[0].Nodes[1].Nodes[0].Nodes[0];
-			view.TreeView.SelectedNode = view;
+			Ui.Select(window, "FoodMart", "Sales", "Views", "Sales by store");
 			Ui.Call(window, "ViewPrintPrep");
 			Assert.Contains("Sales rose.", pane.Text);
 			Assert.Contains("Sales will rise again next year.", pane.Text);

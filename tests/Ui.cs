@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
+using BririMex.Observer;
+using BririMex.Observer.LogicLayer;
 using Xunit;
 
 namespace BririMex.Tests
@@ -45,6 +47,47 @@ namespace BririMex.Tests
 		internal static void Set(object target, string name, object value)
 		{
 			target.GetType().GetField(name, All).SetValue(target, value);
+		}
+
+		/// <summary>A shown main window holding the document, its tree filled.</summary>
+		internal static MainWindow Open(Document document)
+		{
+			MainWindow window = new MainWindow();
+			window.Show();
+			Set(window, "document", document);
+			Call(window, "PopulateTree");
+			return window;
+		}
+
+		/// <summary>The tree node under the root found by its path of texts, or null.</summary>
+		internal static TreeNode Node(MainWindow window, params string[] path)
+		{
+			TreeNode node = ((TreeView)Get(window, "Projecttree")).Nodes[0];
+			foreach (string text in path)
+			{
+				TreeNode found = null;
+				foreach (TreeNode child in node.Nodes)
+				{
+					if (child.Text == text)
+					{
+						found = child;
+					}
+				}
+				if (found == null)
+				{
+					return null;
+				}
+				node = found;
+			}
+			return node;
+		}
+
+		/// <summary>Selects the node found by its path, as a click on it does.</summary>
+		internal static void Select(MainWindow window, params string[] path)
+		{
+			TreeNode node = Node(window, path);
+			node.TreeView.SelectedNode = node;
+			Assert.Same(node, Get(window, "MenuNode"));
 		}
 
 		/// <summary>
