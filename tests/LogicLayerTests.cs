@@ -18,10 +18,10 @@ namespace BririMex.Tests
 		internal static readonly string SampleConnection = "Provider=MSOLAP;Data Source="
 			+ Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleServer.xml") + ";Initial Catalog=FoodMart";
 
-		internal static Document SampleDocument()
+		internal static Document SampleDocument(string connectionString = null)
 		{
 			Document document = new Document();
-			OlapConnection connection = new OlapConnection(SampleConnection);
+			OlapConnection connection = new OlapConnection(connectionString ?? SampleConnection);
 			document.Connections[connection.Name] = connection;
 			Cube cube = (Cube)connection.Cubes["Sales"];
 			LogicalView view = new LogicalView();

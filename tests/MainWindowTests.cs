@@ -138,20 +138,31 @@ namespace BririMex.Tests
 		}
 
 		[Fact]
-		public void RefreshLoadsTheCatalogAndTheCubeAgain()
+		public void RefreshKeepsTheViewsAndLoadsTheCatalogAndTheCubeAgain()
 		{
-			Select("FoodMart");
-			Hashtable cubes = Connection.Cubes;
-			Run(window, "miDatabase_Refresh_Click");
-			Assert.NotSame(cubes, Connection.Cubes);
-			Assert.Equal(cubes.Count, Connection.Cubes.Count);
+			string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SampleServer.xml");
+			string server = Path.GetTempFileName();
+			File.Copy(sample, server, true);
+			window.Dispose();
+			document = LogicLayerTests.SampleDocument(LogicLayerTests.SampleConnection.Replace(sample, server));
+			window = Ui.Open(document);
+			Select("FoodMart", "Budget");
+			File.WriteAllText(server, File.ReadAllText(sample).Replace("<Member Name=\"1998\"/>", "<Member Name=\"1998\"/><Member Name=\"1999\"/>"));
 
-			Ui.Call(window, "PopulateTree");
+			Select("FoodMart");
+			Run(window, "miDatabase_Refresh_Click");
+
+			Select("FoodMart", "Budget");
+			Assert.Contains("Year: 1997 1998 1999", Shown);
+			Select("FoodMart", "Sales", "Views", "Sales by store");
+			Assert.Contains("<RowAxis><FieldSet Name=\"Store\"", ((AxOWC11.AxPivotTable)Ui.Get(window, "axPivotTable")).XMLData);
+
 			Select("FoodMart", "Sales");
 			ArrayList dimensions = Sales.Dimensions;
 			Run(window, "miItem_Refersh_Click");
 			Assert.NotSame(dimensions, Sales.Dimensions);
 			Assert.Contains("Product Name: Apple Juice", Shown);
+			File.Delete(server);
 		}
 
 		[Fact]

@@ -119,8 +119,7 @@ namespace BririMex.Observer.LogicLayer
 		public void RefreshCube(ADOMD.CubeDef cubedef)
 		{
 			this.name = cubedef.Name;
-			// Requires dimensions already loaded; it reuses the existing list.
-			this.dimensions.Clear();
+			this.dimensions = new ArrayList();
 			foreach(ADOMD.Dimension dim in cubedef.Dimensions)
 			{
 				this.dimensions.Add(new Dimension(dim));

@@ -71,9 +71,6 @@ namespace BririMex.Observer.LogicLayer
 		{
 			try
 			{
-				// Cubes are rebuilt from scratch, so the lookup below never finds an existing
-				// entry and every cube is new and uninitialized.
-				this.cubes = new Hashtable();
 				connectionString = connectionString;
 				ADOMD.CatalogClass cat = new ADOMD.CatalogClass();
 				cat.let_ActiveConnection(connectionString);
