@@ -181,23 +181,31 @@ namespace BririMex.Tests
 			Select("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Plan");
 			Ui.Answering(delegate { Run(window, "miItem_EditItem_Click"); }, delegate(Form dialog)
 			{
+				((TextBox)Ui.Get(dialog, "tbTitle")).Text = "Plans";
 				((NoteEditor)Ui.Get(dialog, "neEditor")).NoteData = @"{\rtf1\ansi Open three stores.\par}";
 				Ui.Call(dialog, "OnSave");
 			});
 			Assert.Contains("Open three stores.", Shown);
 
 			Ui.Answering(delegate { Run(window, "miItem_Delete_Click"); }, Ui.Message("Are you sure", DialogResult.Yes));
-			Assert.False(View.Notes.Contains("Plan"));
-			Assert.Null(Node("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Plan"));
+			Assert.Equal(2, View.Notes.Count);
+			Assert.Null(Node("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Plans"));
 		}
 
 		[Fact]
-		public void DeleteRemovesTheViewAndTheCatalog()
+		public void RenamedViewIsKeptOnceThenTheViewAndTheCatalogAreDeleted()
 		{
 			Select("FoodMart", "Sales", "Views", "Sales by store");
+			Ui.Answering(delegate { Run(window, "miItem_EditItem_Click"); }, delegate(Form dialog)
+			{
+				((TextBox)Ui.Get(dialog, "tbxViewName")).Text = "Store sales";
+				Ui.Call(dialog, "OnSave");
+			});
+			Assert.Equal(new object[] { "Store sales" }, new ArrayList(Sales.Views.Keys).ToArray());
+
 			Ui.Answering(delegate { Run(window, "miItem_Delete_Click"); }, Ui.Message("Are you sure", DialogResult.Yes));
 			Assert.Equal(0, Sales.Views.Count);
-			Assert.Null(Node("FoodMart", "Sales", "Views", "Sales by store"));
+			Assert.Null(Node("FoodMart", "Sales", "Views", "Store sales"));
 
 			Select("FoodMart");
 			Ui.Answering(delegate { Run(window, "miItem_Delete_Click"); }, Ui.Message("Are you sure", DialogResult.Yes));

@@ -1482,6 +1482,7 @@ namespace BririMex.Observer
 	
 			if (viewEditor.ShowDialog() == DialogResult.OK)
 			{
+				viewEditor.Cube.Views.Remove(nodeData.Title) ;
 				viewEditor.Cube.Views[viewEditor.logicView.Name] = viewEditor.logicView  ;
 				// Update the title
 				nodeData.Title = viewEditor.logicView.Name ;
@@ -1641,6 +1642,7 @@ namespace BririMex.Observer
 
 			if (noteEditor.ShowDialog() == DialogResult.OK)
 			{
+				logicalView.Notes.Remove(treeData.Title) ;
 				logicalView.Notes[noteEditor.noteData.Name] = noteEditor.noteData  ;
 				// update title
 				treeData.Title = noteEditor.noteData.Name ;
