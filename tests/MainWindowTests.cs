@@ -214,6 +214,18 @@ namespace BririMex.Tests
 		}
 
 		[Fact]
+		public void LeavingAShownViewKeepsItsLayoutInThatView()
+		{
+			Select("FoodMart", "Sales", "Views", "Sales by store");
+			string layout = ((AxOWC11.AxPivotTable)Ui.Get(window, "axPivotTable")).XMLData;
+
+			Run(window, "miFile_NewPrjoect_Click");
+
+			Assert.Equal(layout, View.XmlData);
+			Assert.Null(Node("FoodMart"));
+		}
+
+		[Fact]
 		public void PreferencesSwitchTheColourScheme()
 		{
 			bool enhanced = GeneralRegistry.GetColorScheme();

@@ -88,6 +88,7 @@ namespace BririMex.Observer
 		private System.Windows.Forms.PageSetupDialog pageSetupDialog;
 		private NodeType DisplayMode = NodeType.Root ;
 		private bool bViewDisplayed = false;
+		private LogicalView displayedView = null;
 		private System.Windows.Forms.ToolBarButton tbbPublishPDF;
 		private Point mouseLocation = new System.Drawing.Point();
 		private string tempHTMLTable = null;
@@ -2449,7 +2450,7 @@ namespace BririMex.Observer
 				axPivotTable.DisplayToolbar = false;
 				axPivotTable.AllowPropertyToolbox = false;
 				axPivotTable.AutoFit = false;
- 				LogicalView logicalView = GetMenuView() ; 
+ 				LogicalView logicalView = displayedView = GetMenuView() ; 
 
 				if (logicalView.XmlData != null && logicalView.XmlData != string.Empty)
 				{
@@ -2504,8 +2505,7 @@ namespace BririMex.Observer
 
 		protected void SaveViewChanges()
 		{
-			LogicalView logicalView = GetMenuView() ; 
-			logicalView.XmlData = axPivotTable.XMLData ;
+			displayedView.XmlData = axPivotTable.XMLData ;
  		}
 
 		private int checkPrint = 0;
