@@ -98,8 +98,22 @@ namespace BririMex.Tests
 			Assert.Equal(3, pages);
 		}
 
-		[Fact]
-		public void PrintWritesThePaneToThePdfPrinter()
+		/// <summary>Runs Print Preview from the menu and counts the pages it shows.</summary>
+		private int PreviewPages()
+		{
+			int pages = -1;
+			Ui.Answering(delegate { Ui.Call(window, "miFile_PrintPreview_Click", null, EventArgs.Empty); }, delegate(Form dialog)
+			{
+				PrintPreviewControl preview = ((PrintPreviewDialog)dialog).PrintPreviewControl;
+				preview.Refresh();
+				pages = ((Array)Ui.Get(preview, "page_infos")).Length;
+				dialog.DialogResult = DialogResult.Cancel;
+			});
+			return pages;
+		}
+
+		/// <summary>Runs Print from the menu, presses OK, and gives the text of the PDF file the printer writes.</summary>
+		private static string Printed(MainWindow window)
 		{
 			string folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
 			Directory.CreateDirectory(folder);
@@ -107,7 +121,7 @@ namespace BririMex.Tests
 
 			Ui.Answering(delegate { Ui.Call(window, "miFile_Print_Click", null, EventArgs.Empty); }, delegate(Form dialog)
 			{
-				dialog.DialogResult = DialogResult.OK;
+				dialog.AcceptButton.PerformClick();
 			});
 
 			string printed = null;
@@ -125,7 +139,16 @@ namespace BririMex.Tests
 			Assert.NotNull(printed);
 			Thread.Sleep(1000);
 			System.Diagnostics.Process text = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + printed + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
-			string output = text.StandardOutput.ReadToEnd();
+			return text.StandardOutput.ReadToEnd();
+		}
+
+		[Fact]
+		public void PrintWritesThePaneToThePdfPrinterAlsoAfterAPreview()
+		{
+			Assert.Contains("Connections:", Printed(window));
+			Assert.Equal(1, PreviewPages());
+
+			string output = Printed(window);
 			Assert.Contains("Connections:", output);
 			Assert.Contains("FoodMart", output);
 		}

@@ -1281,6 +1281,7 @@ namespace BririMex.Observer
 		private void Print()
 		{
 			// Display the print dialog box.
+			printDocument.PrintController = new StandardPrintController() ;
 			printDialog.PrinterSettings = printDocument.PrinterSettings ;
 			PrintPageEventHandler printPageHandlerByteRange;
 			if (DisplayMode == NodeType.View)
@@ -1335,6 +1336,7 @@ namespace BririMex.Observer
 		{
 			// Set the printer document property for the print preview dialog
 			printPreviewDialog.Document = printDocument ;
+			printDocument.PrintController = new PreviewPrintController() ;
 			PrintPageEventHandler printPageHandlerByteRange;
 			if (DisplayMode == NodeType.View)
 			{
