@@ -23,13 +23,13 @@ namespace BririMex.Tests
 		}
 
 		[Fact]
-		public void LoginAcceptsTheServiceLoginOnly()
+		public void LoginAcceptsTheServiceLoginOfTheHostsSettingsOnly()
 		{
 			Request request = new Request();
-			request.LoginID = Manager.LoginID;
-			request.Password = Manager.Password;
+			request.LoginID = "TestUser";
+			request.Password = "TestPassword";
 			Assert.True(Manager.Login(request));
-			request.Password = Manager.Password + "x";
+			request.Password = "TestPasswordx";
 			Assert.False(Manager.Login(request));
 		}
 	}

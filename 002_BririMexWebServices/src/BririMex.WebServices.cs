@@ -1,12 +1,17 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Xml.Serialization;
 namespace BririMex.WebServices
 {
 	public class Manager
 	{
-		public const string LoginID = "ServiceUser";
-		public const string Password = "PASSWORD_PLACEHOLDER";
+		/// <summary>
+		/// The service login, from the appSettings of the program that hosts the service; null
+		/// where that program sets none.
+		/// </summary>
+		public static string LoginID { get { return ConfigurationManager.AppSettings["BririMex.WebServices.LoginID"]; } }
+		public static string Password { get { return ConfigurationManager.AppSettings["BririMex.WebServices.Password"]; } }
 		
 		
 		/// <summary>
@@ -43,11 +48,13 @@ namespace BririMex.WebServices
 
 		/// <summary>
 		/// Ordinal, case-sensitive match on both fields; a null LoginID or Password in the request
-		/// yields false, while a null request throws.
+		/// yields false, also where no login is set, while a null request throws.
 		/// </summary>
 		public static bool Login(Request req)
 		{
 			return 
+				req.LoginID != null && req.Password != null
+				&&
 				string.Equals(req.LoginID, LoginID) 
 				&&
 				string.Equals(req.Password, Password);
