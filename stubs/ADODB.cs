@@ -73,6 +73,13 @@ namespace ADODB
 		}
 
 		/// <summary>
+		/// Holds no server resource, so there is nothing to release.
+		/// </summary>
+		public void Close()
+		{
+		}
+
+		/// <summary>
 		/// The value of one keyword of a connection string, empty if it has none.
 		/// </summary>
 		internal static string Part(string connectionString, string keyword)

@@ -36,8 +36,8 @@ namespace BririMex.Observer.LogicLayer
 
 		public override string ToString()
 		{
-			// Throws if Name was never set.
-			return name.ToString();
+			// Empty while Name was never set.
+			return (name == null) ? string.Empty : name;
 		}
 
 

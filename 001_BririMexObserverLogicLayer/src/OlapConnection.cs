@@ -51,7 +51,7 @@ namespace BririMex.Observer.LogicLayer
 				localconnectionString+="Source_DSN=\"Provider=MSOLAP; DataSource=LocalHost; Initial Catalog = Northwind_DSS\"";
 				localconnectionString+="CreateCube= CREATE CUBE LocalSales(DIMENSION Time Type TIME, LEVEL Year TYPE YEAR,LEVEL Quarter TYPE QUARTER, LEVEL Month Type Month,DIMENSION Product,LEVEL [All Products] type All, LEVEL [Product Name],MEASURE [Quantity] Function SUM);";
 				localconnectionString+="InsertInto=INSERT INTO LocalSales (Time.Year, Time.Quarter, Time.Month, Product.[Product Name], Measures.Quantity)";
-				localconnectionString+=" SELECT Sales.[time:year], Sales.[time:Quarter],Sales.[time:Quarter], Sales.[product:product name], Sales.[measures:line item quantity]";
+				localconnectionString+=" SELECT Sales.[time:year], Sales.[time:Quarter],Sales.[time:Month], Sales.[product:product name], Sales.[measures:line item quantity]";
 				localconnectionString+=" From Sales";
 				string sTabName="";
 				string str3="";
@@ -60,6 +60,7 @@ namespace BririMex.Observer.LogicLayer
 				ADODB.ConnectionClass cnn = new ADODB.ConnectionClass();					
 				cnn.ConnectionString = localconnectionString;
 				cnn.Open(localconnectionString, sTabName, str3, iOptions); // open a connection
+				cnn.Close();
 			}
 			catch(Exception ex)
 			{
