@@ -83,6 +83,7 @@ namespace BririMex.Tests
 			view.PageDims.Sort();
 			Assert.Equal(new object[] { "Customers", "Product" }, view.PageDims.ToArray());
 
+			view.XDims.Add("Promotion");
 			ViewEditorDlg edit = OpenEditor(Sales, view);
 			Assert.Equal(1, ((ArrayList)Ui.Get(edit, "XDims")).Count);
 			Assert.Equal(1, ((ArrayList)Ui.Get(edit, "YDims")).Count);

@@ -225,6 +225,62 @@ namespace BririMex.Tests
 			Assert.Null(Node("FoodMart"));
 		}
 
+		/// <summary>Built when a file is read, as every type that a file names is.</summary>
+		[Serializable]
+		private class Foreign : System.Runtime.Serialization.ISerializable
+		{
+			internal static bool Built;
+
+			public Foreign()
+			{
+			}
+
+			private Foreign(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			{
+				Built = true;
+			}
+
+			public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			{
+			}
+		}
+
+		[Fact]
+		public void DocumentIsSavedAndOpenedAgainAndAFileOfOtherTypesIsRefused()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".obs");
+			Ui.Answering(delegate { Run(window, "miFile_SaveProject_Click"); }, Ui.FileName(file));
+			Ui.Call(window, "NewDocument");
+
+			Ui.Answering(delegate { Run(window, "miFile_OpenFile_Click"); }, Ui.FileName(file));
+			Assert.NotNull(Node("FoodMart", "Sales", "Views", "Sales by store", "Notes", "Remark"));
+			Assert.EndsWith(Path.GetFileNameWithoutExtension(file), window.Text);
+
+			using (FileStream stream = File.Create(file))
+			{
+				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new Foreign());
+			}
+			Ui.Answering(delegate { Run(window, "miFile_OpenFile_Click"); }, Ui.FileName(file));
+			Assert.False(Foreign.Built);
+			Assert.NotNull(Node("FoodMart", "Sales", "Views", "Sales by store"));
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void ContextMenuOverNoNodeLeavesTheCommandsOnTheNodeTheyNamed()
+		{
+			Select("FoodMart", "Sales");
+			Ui.Set(window, "mouseLocation", new System.Drawing.Point(5, ((TreeView)Ui.Get(window, "Projecttree")).Height - 5));
+			Run(window, "cmTree_Popup");
+			Assert.Empty(((ContextMenu)Ui.Get(window, "cmTree")).MenuItems);
+
+			Ui.Answering(delegate { Run(window, "miItem_NewItem_Click"); }, delegate(Form dialog)
+			{
+				Assert.IsType<ViewEditorDlg>(dialog);
+				dialog.DialogResult = DialogResult.Cancel;
+			});
+		}
+
 		[Fact]
 		public void PreferencesSwitchTheColourScheme()
 		{

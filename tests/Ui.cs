@@ -136,6 +136,22 @@ namespace BririMex.Tests
 			};
 		}
 
+		/// <summary>Types a path in a file dialog's file name box and presses its Save or Open button.</summary>
+		internal static Answer FileName(string path)
+		{
+			return delegate(Form dialog)
+			{
+				foreach (Control control in dialog.Controls)
+				{
+					if (control is ComboBox && ((ComboBox)control).DropDownStyle != ComboBoxStyle.DropDownList)
+					{
+						control.Text = path;
+					}
+				}
+				dialog.AcceptButton.PerformClick();
+			};
+		}
+
 		/// <summary>Types text in a dialog's text box and presses OK.</summary>
 		internal static Answer Type(string text)
 		{

@@ -1240,14 +1240,18 @@ namespace BririMex.Observer
 					try
 					{
 						BinaryFormatter bf = new BinaryFormatter() ;
+						bf.Binder = new DocumentBinder() ;
 						document = (Document)bf.Deserialize(stream) ;
 						document.Name = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
-						stream.Close() ;
 						document.Modified = false;
 					}
 					catch(Exception ex)
 					{
 						ExceptionManager.Publish(ex);
+					}
+					finally
+					{
+						stream.Close() ;
 					}
 				}
 			}
@@ -1268,8 +1272,14 @@ namespace BririMex.Observer
 				{
 					document.Name = Path.GetFileNameWithoutExtension(saveFileDialog.FileName);
 					BinaryFormatter bf = new BinaryFormatter() ;
-					bf.Serialize( stream, document) ;
-					stream.Close() ;
+					try
+					{
+						bf.Serialize( stream, document) ;
+					}
+					finally
+					{
+						stream.Close() ;
+					}
 					document.Modified = false;
 				}
 			}
@@ -1570,7 +1580,7 @@ namespace BririMex.Observer
  			}
 
 			// Save a temporary file of the RTB
-			rtbData.SaveFile( @"c:\Testing.rtf" );
+			rtbData.SaveFile( Path.Combine(Path.GetTempPath(), "Testing.rtf") );
 		}
 		private void PublishRTF()
 		{
@@ -2068,10 +2078,12 @@ namespace BririMex.Observer
 
 		private void cmTree_Popup(object sender, System.EventArgs e)
 		{
-			MenuNode = Projecttree.GetNodeAt(mouseLocation);
+			// Over no node, the menu stays empty and MenuNode keeps the node it named.
+			TreeNode node = Projecttree.GetNodeAt(mouseLocation);
 			cmTree.MenuItems.Clear() ;
-			if (MenuNode != null)
+			if (node != null)
 			{
+				MenuNode = node;
 				TreeNodeData nodeData = MenuNode.Tag as TreeNodeData;
  				SideBarButtons(nodeData.Type);
 				MenuItem mnuItem  ;
@@ -2576,6 +2588,9 @@ namespace BririMex.Observer
 				Image pictureImage = new Bitmap(chartFileName);
  				Rectangle dest = new Rectangle( e.MarginBounds.X , (int)y , e.MarginBounds.Width , e.MarginBounds.Height ) ;
 				graphics.DrawImage(pictureImage, dest);
+				pictureImage.Dispose();
+				titleFont.Dispose();
+				brush.Dispose();
 
 				e.HasMorePages = true ;
 				pageNo = 1;
@@ -2608,6 +2623,9 @@ namespace BririMex.Observer
 				Image pictureTable = new Bitmap(tableFileName);
  				Rectangle destTable = new Rectangle( e.MarginBounds.X , (int)y , e.MarginBounds.Width , e.MarginBounds.Height ) ;
 				graphics.DrawImage(pictureTable, destTable);
+				pictureTable.Dispose();
+				titleFont.Dispose();
+				brush.Dispose();
 
 				e.HasMorePages = false ;
 

@@ -267,6 +267,7 @@ namespace BririMex.Observer {
 					case BoxItemType.Chart:
 						InitializeFirstPDFPage();
 						pdfReport.Print(pdfFirstPage);
+						imgChart.Picture.Dispose();
 						break;
 					case BoxItemType.Note:
 						// BoxItem.item holds the note's name, and it is used here as the key into
@@ -278,6 +279,7 @@ namespace BririMex.Observer {
 					case BoxItemType.Table:
 						InitializeTablePDFPage();
 						pdfReport.Print(pdfTablePage);
+						imgTable.Picture.Dispose();
 						break;
 				}
 				// Runs after Print, so the bookmark's destination is created once that item's page

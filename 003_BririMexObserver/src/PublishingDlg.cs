@@ -218,8 +218,8 @@ namespace BririMex.Observer
 		private void lblTitle_Load(object sender, System.EventArgs e)
 		{
 			tbReportTitle.Text = logicView.Name;
-			// The defaults come from the view name.
-			tbFileName.Text = logicView.Name+".pdf";
+			// The defaults come from the view name, with the extension of the output.
+			tbFileName.Text = logicView.Name+(dlgType == PublishingDlgType.RTF ? ".rtf" : ".pdf");
 			clbNotes.Items.Clear();
 
 			clbNotes.Items.Add(new BoxItem("Chart", BoxItemType.Chart),CheckState.Checked);

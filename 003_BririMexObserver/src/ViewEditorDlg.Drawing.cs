@@ -38,6 +38,9 @@ namespace BririMex.Observer
 			DrawTicks(CenterPt, (ZDimPt.X - CenterPt.X) / count, (ZDimPt.Y - CenterPt.Y) / count, false, this.YDims, font, brush, g);
 			count = this.Measuers.Count + COUNTADD;
 			DrawTicks(new Point(CenterPt.X, ZDimPt.Y), 0, (YDimPt.Y - ZDimPt.Y) / count, false, this.Measuers, font, brush, g);
+			pen.Dispose();
+			font.Dispose();
+			brush.Dispose();
 		}
 	}
 }

@@ -235,13 +235,12 @@ namespace BririMex.Observer
 			if(this.logicView!=null)
 			{
 				this.tbxViewName.Text = this.logicView.Name;
-				// Each saved name must match an item in the side list; a name with no match gives
-				// a null item and fails here.
+				// Each saved name is looked up again in the side list; a name the cube no longer
+				// has is left out.
 				foreach(string x in this.logicView.XDims)
 				{
-					// Every stored name is looked up again in the side list, so the dialog expects
-					// the same cube it was saved with.
 					TaskItem ti = FindTI(this.expdoDimensions,x);
+					if(ti==null) continue;
 					this.XDims.Add(ti);
 					ti.Visible = false;
 					this.panelDawing.Controls.Add(ti);
@@ -250,6 +249,7 @@ namespace BririMex.Observer
 				foreach(string x in this.logicView.YDims)
 				{
 					TaskItem ti = FindTI(this.expdoDimensions,x);
+					if(ti==null) continue;
 					this.YDims.Add(ti);
 					ti.Visible = false;
 					this.panelDawing.Controls.Add(ti);
@@ -258,6 +258,7 @@ namespace BririMex.Observer
 				foreach(string x in this.logicView.Measuers)
 				{
 					TaskItem ti = FindTI(this.expdoMeasuers,x);
+					if(ti==null) continue;
 					this.Measuers.Add(ti);
 					ti.Visible = false;
 					this.panelDawing.Controls.Add(ti);
@@ -489,6 +490,8 @@ namespace BririMex.Observer
 				g.DrawLine(pen,ptStart,ptEnd);
 
 			}
+			pen.Dispose();
+			sf.Dispose();
 
 		}
 
@@ -535,7 +538,7 @@ namespace BririMex.Observer
 
 			ArrayList list = this.GetArray(pt.X,pt.Y);
 
-			if(list!=null)
+			if(list!=null && ti!=null)
 			{
 				DimType dim = (DimType)ti.Tag;
 				// Dimensions may go on either dimension axis and measures only on the measures
@@ -607,7 +610,8 @@ namespace BririMex.Observer
 			System.Windows.Forms.DragEventArgs e)
 		{
 			TaskItem ti = e.Data.GetData(@"BririMex.UI.Controls.XPExplorerBar.TaskItem") as TaskItem;
-			// The item is cast without a null check, so a drag carrying no TaskItem fails here.
+			// A drag carrying no TaskItem is not taken.
+			if(ti==null) return;
 			DimType dim = (DimType)ti.Tag;
 			if(dim == DimType.Dimension)
 			{
@@ -629,6 +633,7 @@ namespace BririMex.Observer
 			System.Windows.Forms.DragEventArgs e)
 		{
 			TaskItem ti = e.Data.GetData(@"BririMex.UI.Controls.XPExplorerBar.TaskItem") as TaskItem;
+			if(ti==null) return;
 			DimType dim = (DimType)ti.Tag;
 			if(dim == DimType.Measuer)
 			{

@@ -1,0 +1,28 @@
+using System;
+using System.Collections;
+using System.Runtime.Serialization;
+
+namespace BririMex.Observer.LogicLayer
+{
+	/// <summary>
+	/// Lets a document file name only the types that a document is made of: this library's own
+	/// and the Hashtable and ArrayList that hold them. Any other type stops the load before an
+	/// object of it is built.
+	/// </summary>
+	public class DocumentBinder:SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = typeof(Document).Assembly.GetType(typeName);
+			if(typeName==typeof(Hashtable).FullName || typeName==typeof(ArrayList).FullName)
+			{
+				type = typeof(Hashtable).Assembly.GetType(typeName);
+			}
+			if(type==null)
+			{
+				throw new SerializationException("A document holds no " + typeName + ".");
+			}
+			return type;
+		}
+	}
+}
