@@ -282,6 +282,24 @@ namespace BririMex.Tests
 		}
 
 		[Fact]
+		public void ContextMenuOnAnotherNodeLeavesTheShownViewPrintedShownAndKept()
+		{
+			Select("FoodMart", "Sales", "Views", "Sales by store");
+			string layout = ((AxOWC11.AxPivotTable)Ui.Get(window, "axPivotTable")).XMLData;
+			TreeNode budget = Node("FoodMart", "Budget");
+			Ui.Set(window, "mouseLocation", new System.Drawing.Point(budget.Bounds.X + 2, budget.Bounds.Y + 2));
+			Run(window, "cmTree_Popup");
+			Assert.Same(budget, Ui.Get(window, "MenuNode"));
+
+			Ui.Call(window, "ViewPrintPrep");
+			Assert.Contains("Sales rose.", Shown);
+			Ui.Answering(delegate { Run(window, "miHelp_About_Click"); }, delegate(Form dialog) { dialog.DialogResult = DialogResult.OK; });
+			Select("FoodMart", "Sales", "Views", "Sales by store", "Notes");
+
+			Assert.Equal(layout, View.XmlData);
+		}
+
+		[Fact]
 		public void PreferencesSwitchTheColourScheme()
 		{
 			bool enhanced = GeneralRegistry.GetColorScheme();

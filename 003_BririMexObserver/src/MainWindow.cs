@@ -1328,7 +1328,7 @@ namespace BririMex.Observer
 			tableFileName = Path.ChangeExtension( Path.GetTempFileName() , ImageType ) ;
 			axChartSpace.ExportPicture( chartFileName , ImageType,	ImageSize, ImageSize );
 			axPivotTable.ExportPicture( tableFileName, ImageType, ImageSize, ImageSize);
-			LogicalView logicalView = GetMenuView() ;
+			LogicalView logicalView = displayedView ;
 			rtbData.Clear();
 			string rtfFile = string.Empty ;
 			foreach(DictionaryEntry entry in logicalView.Notes)
@@ -2311,6 +2311,10 @@ namespace BririMex.Observer
 		
 		protected void RefreshDisplay()
 		{ 
+			// What is shown is the selected node, also where a context menu named another, and
+			// the commands go back to it.
+			MenuNode = Projecttree.SelectedNode;
+			SideBarButtons(DisplayMode);
 			switch (DisplayMode)
 			{
 				default:
@@ -2575,7 +2579,7 @@ namespace BririMex.Observer
 			{
 				// Print the first page with the ChartSpace 
 				Graphics graphics = e.Graphics ;
-				LogicalView logicalView = GetMenuView();
+				LogicalView logicalView = displayedView;
 				Font titleFont = new Font(FontName, HeadingFontSize, FontStyle.Underline | FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
  				SizeF textSize = graphics.MeasureString(logicalView.Name, titleFont) ;
 
