@@ -13,11 +13,15 @@ namespace BririMex.Observer.LogicLayer
 	{
 		public override Type BindToType(string assemblyName, string typeName)
 		{
-			Type type = typeof(Document).Assembly.GetType(typeName);
-			if(typeName==typeof(Hashtable).FullName || typeName==typeof(ArrayList).FullName)
+			if(typeName==typeof(Hashtable).FullName)
 			{
-				type = typeof(Hashtable).Assembly.GetType(typeName);
+				return typeof(Hashtable);
 			}
+			if(typeName==typeof(ArrayList).FullName)
+			{
+				return typeof(ArrayList);
+			}
+			Type type = typeof(Document).Assembly.GetType(typeName);
 			if(type==null)
 			{
 				throw new SerializationException("A document holds no " + typeName + ".");
