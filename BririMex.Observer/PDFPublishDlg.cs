@@ -197,7 +197,7 @@ namespace BririMex.Observer {
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "PDFPublishDlg";
 			this.Text = "Save to a PDF";
-			this.Load += new System.EventHandler(this.lblTitle_Load);
+			this.Load += new System.EventHandler(this.PDFPublishDlg_Load);
 			this.Controls.SetChildIndex(this.lblPDFFileName, 0);
 			this.Controls.SetChildIndex(this.tbFileName, 0);
 			this.Controls.SetChildIndex(this.btnBrowsFiles, 0);
@@ -215,7 +215,7 @@ namespace BririMex.Observer {
 		/// Fills the option list each time the form loads, with every part checked. Clearing first
 		/// means a reload never duplicates entries.
 		/// </summary>
-		private void lblTitle_Load(object sender, System.EventArgs e) {
+		private void PDFPublishDlg_Load(object sender, System.EventArgs e) {
 			tbReportTitle.Text = logicView.Name;
 			// The suggested file name is the view name plus ".pdf". For example, a view named
 			// "Sales" gives "Sales.pdf".

@@ -198,7 +198,7 @@ namespace BririMex.Observer
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "PublishingDlg";
 			this.Text = "Save to a PDF";
-			this.Load += new System.EventHandler(this.lblTitle_Load);
+			this.Load += new System.EventHandler(this.PublishingDlg_Load);
 			this.Controls.SetChildIndex(this.lblPDFFileName,0);
 			this.Controls.SetChildIndex(this.tbFileName,0);
 			this.Controls.SetChildIndex(this.btnBrowsFiles,0);
@@ -212,10 +212,10 @@ namespace BririMex.Observer
 		#endregion
 
 		/// <summary>
-		/// This is the Load handler despite its name. It rebuilds the list each time the form
-		/// loads, with the chart first, then each note, then the data table, all checked.
+		/// Rebuilds the list each time the form loads, with the chart first, then each note, then
+		/// the data table, all checked.
 		/// </summary>
-		private void lblTitle_Load(object sender, System.EventArgs e)
+		private void PublishingDlg_Load(object sender, System.EventArgs e)
 		{
 			tbReportTitle.Text = logicView.Name;
 			// The defaults come from the view name, with the extension of the output.

@@ -110,7 +110,7 @@ namespace BririMex.Observer
 			this.imgChart.Size = new System.Drawing.Size(560, 416);
 			this.imgChart.TabIndex = 0;
 			this.imgChart.Text = "s";
-			this.imgChart.Click += new System.EventHandler(this.imgTitle_Click);
+			this.imgChart.Click += new System.EventHandler(this.imgChart_Click);
 			// 
 			// lpTitle
 			// 
@@ -153,7 +153,7 @@ namespace BririMex.Observer
 		}
 		#endregion
 
-		private void imgTitle_Click(object sender, System.EventArgs e)
+		private void imgChart_Click(object sender, System.EventArgs e)
 		{
 		
 		}
