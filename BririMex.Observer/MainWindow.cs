@@ -94,30 +94,30 @@ namespace BririMex.Observer
 		private string tempHTMLTable = null;
 		private string chartFileName = null;
 		private string tableFileName = null;
-		private System.Windows.Forms.ToolBarButton tbbRTFFIle;
+		private System.Windows.Forms.ToolBarButton tbbRTFFile;
 		private UI.Controls.RichTextBoxPrintCtrl rtbSimple;
 		private System.Windows.Forms.MainMenu mainMenu;
 		private System.Windows.Forms.MenuItem miFile;
-		private System.Windows.Forms.MenuItem miFile_NewPrjoect;
+		private System.Windows.Forms.MenuItem miFile_NewProject;
 		private System.Windows.Forms.MenuItem miFile_SaveProject;
 		private System.Windows.Forms.MenuItem miFile_OpenFile;
-		private System.Windows.Forms.MenuItem miFile_Sperator1;
+		private System.Windows.Forms.MenuItem miFile_Separator1;
 		private System.Windows.Forms.MenuItem miFile_Print;
 		private System.Windows.Forms.MenuItem miFile_PrintPreview;
-		private System.Windows.Forms.MenuItem miFile_PageSteup;
-		private System.Windows.Forms.MenuItem miFile_Seperator2;
+		private System.Windows.Forms.MenuItem miFile_PageSetup;
+		private System.Windows.Forms.MenuItem miFile_Separator2;
 		private System.Windows.Forms.MenuItem miFile_Prefrences;
-		private System.Windows.Forms.MenuItem miFile_Seperator3;
+		private System.Windows.Forms.MenuItem miFile_Separator3;
 		private System.Windows.Forms.MenuItem miFile_Exit;
 		private System.Windows.Forms.MenuItem miItem;
 		private System.Windows.Forms.MenuItem miItem_NewItem;
 		private System.Windows.Forms.MenuItem miItem_EditItem;
 		private System.Windows.Forms.MenuItem miItem_Delete;
-		private System.Windows.Forms.MenuItem miItem_Seperator1;
+		private System.Windows.Forms.MenuItem miItem_Separator1;
 		private System.Windows.Forms.MenuItem miItem_PDF;
-		private System.Windows.Forms.MenuItem miItem_Sepeartor2;
+		private System.Windows.Forms.MenuItem miItem_Separator2;
 		private System.Windows.Forms.MenuItem miItem_Properties;
-		private System.Windows.Forms.MenuItem miItem_Refersh;
+		private System.Windows.Forms.MenuItem miItem_Refresh;
 		private System.Windows.Forms.MenuItem miDatabase;
 		private System.Windows.Forms.MenuItem miDatabase_NewConnection;
 		private System.Windows.Forms.MenuItem miDatabase_Properties;
@@ -127,8 +127,8 @@ namespace BririMex.Observer
 		private System.Windows.Forms.MenuItem miView_ItemToolbar;
 		private System.Windows.Forms.MenuItem miView_Chart;
 		private System.Windows.Forms.MenuItem miView_Table;
-		private System.Windows.Forms.MenuItem miView_Seperator1;
-		private System.Windows.Forms.MenuItem miView_Sepeartor2;
+		private System.Windows.Forms.MenuItem miView_Separator1;
+		private System.Windows.Forms.MenuItem miView_Separator2;
 		private System.Windows.Forms.MenuItem miHelp;
 		private System.Windows.Forms.MenuItem miHelp_Content;
 		private System.Windows.Forms.MenuItem miHelp_About;
@@ -182,10 +182,10 @@ namespace BririMex.Observer
 			tbbConnect.Tag = ToolBarButtonTags.OnLine ;
 
 			tbbPublishPDF.Tag = ToolBarButtonTags.PublishPDF ;
-			tbbRTFFIle.Tag = ToolBarButtonTags.PublishRTF ;
+			tbbRTFFile.Tag = ToolBarButtonTags.PublishRTF ;
 
 			tbbConnect.Visible = false ;
-			tbbRTFFIle.Visible = false ;
+			tbbRTFFile.Visible = false ;
  
 			Projecttree.MouseDown += new System.Windows.Forms.MouseEventHandler(Projecttree_MouseDown);
 
@@ -193,7 +193,7 @@ namespace BririMex.Observer
 
 			miView_Chart.Visible = false;
 			miView_Table.Visible = false ;
-			miView_Seperator1.Visible = false;
+			miView_Separator1.Visible = false;
 
 			//View menu item visibilty-End
 
@@ -289,7 +289,7 @@ namespace BririMex.Observer
 			this.tbbNewView = new System.Windows.Forms.ToolBarButton();
 			this.tbbEditView = new System.Windows.Forms.ToolBarButton();
 			this.tbbPublishPDF = new System.Windows.Forms.ToolBarButton();
-			this.tbbRTFFIle = new System.Windows.Forms.ToolBarButton();
+			this.tbbRTFFile = new System.Windows.Forms.ToolBarButton();
 			this.tbbDelete = new System.Windows.Forms.ToolBarButton();
 			this.tbbSepView2 = new System.Windows.Forms.ToolBarButton();
 			this.tbbProperties = new System.Windows.Forms.ToolBarButton();
@@ -320,26 +320,26 @@ namespace BririMex.Observer
 			this.pageSetupDialog = new System.Windows.Forms.PageSetupDialog();
 			this.mainMenu = new System.Windows.Forms.MainMenu();
 			this.miFile = new System.Windows.Forms.MenuItem();
-			this.miFile_NewPrjoect = new System.Windows.Forms.MenuItem();
+			this.miFile_NewProject = new System.Windows.Forms.MenuItem();
 			this.miFile_OpenFile = new System.Windows.Forms.MenuItem();
 			this.miFile_SaveProject = new System.Windows.Forms.MenuItem();
-			this.miFile_Sperator1 = new System.Windows.Forms.MenuItem();
+			this.miFile_Separator1 = new System.Windows.Forms.MenuItem();
 			this.miFile_Print = new System.Windows.Forms.MenuItem();
 			this.miFile_PrintPreview = new System.Windows.Forms.MenuItem();
-			this.miFile_PageSteup = new System.Windows.Forms.MenuItem();
-			this.miFile_Seperator2 = new System.Windows.Forms.MenuItem();
+			this.miFile_PageSetup = new System.Windows.Forms.MenuItem();
+			this.miFile_Separator2 = new System.Windows.Forms.MenuItem();
 			this.miFile_Prefrences = new System.Windows.Forms.MenuItem();
-			this.miFile_Seperator3 = new System.Windows.Forms.MenuItem();
+			this.miFile_Separator3 = new System.Windows.Forms.MenuItem();
 			this.miFile_Exit = new System.Windows.Forms.MenuItem();
 			this.miItem = new System.Windows.Forms.MenuItem();
 			this.miItem_NewItem = new System.Windows.Forms.MenuItem();
 			this.miItem_EditItem = new System.Windows.Forms.MenuItem();
 			this.miItem_Delete = new System.Windows.Forms.MenuItem();
-			this.miItem_Seperator1 = new System.Windows.Forms.MenuItem();
+			this.miItem_Separator1 = new System.Windows.Forms.MenuItem();
 			this.miItem_PDF = new System.Windows.Forms.MenuItem();
-			this.miItem_Sepeartor2 = new System.Windows.Forms.MenuItem();
+			this.miItem_Separator2 = new System.Windows.Forms.MenuItem();
 			this.miItem_Properties = new System.Windows.Forms.MenuItem();
-			this.miItem_Refersh = new System.Windows.Forms.MenuItem();
+			this.miItem_Refresh = new System.Windows.Forms.MenuItem();
 			this.miDatabase = new System.Windows.Forms.MenuItem();
 			this.miDatabase_NewConnection = new System.Windows.Forms.MenuItem();
 			this.miDatabase_Properties = new System.Windows.Forms.MenuItem();
@@ -347,9 +347,9 @@ namespace BririMex.Observer
 			this.miView = new System.Windows.Forms.MenuItem();
 			this.miView_MenuToolBar = new System.Windows.Forms.MenuItem();
 			this.miView_ItemToolbar = new System.Windows.Forms.MenuItem();
-			this.miView_Sepeartor2 = new System.Windows.Forms.MenuItem();
+			this.miView_Separator2 = new System.Windows.Forms.MenuItem();
 			this.miView_ProjectTree = new System.Windows.Forms.MenuItem();
-			this.miView_Seperator1 = new System.Windows.Forms.MenuItem();
+			this.miView_Separator1 = new System.Windows.Forms.MenuItem();
 			this.miView_Chart = new System.Windows.Forms.MenuItem();
 			this.miView_Table = new System.Windows.Forms.MenuItem();
 			this.miHelp = new System.Windows.Forms.MenuItem();
@@ -519,7 +519,7 @@ namespace BririMex.Observer
 																						   this.tbbNewView,
 																						   this.tbbEditView,
 																						   this.tbbPublishPDF,
-																						   this.tbbRTFFIle,
+																						   this.tbbRTFFile,
 																						   this.tbbDelete,
 																						   this.tbbSepView2,
 																						   this.tbbProperties,
@@ -564,11 +564,11 @@ namespace BririMex.Observer
 			this.tbbPublishPDF.Text = "PDF";
 			this.tbbPublishPDF.ToolTipText = "Print to a PDF";
 			// 
-			// tbbRTFFIle
+			// tbbRTFFile
 			// 
-			this.tbbRTFFIle.ImageIndex = 8;
-			this.tbbRTFFIle.Text = "RTF";
-			this.tbbRTFFIle.ToolTipText = "Print to a Word compatible format";
+			this.tbbRTFFile.ImageIndex = 8;
+			this.tbbRTFFile.Text = "RTF";
+			this.tbbRTFFile.ToolTipText = "Print to a Word compatible format";
 			// 
 			// tbbDelete
 			// 
@@ -764,24 +764,24 @@ namespace BririMex.Observer
 			// 
 			this.miFile.Index = 0;
 			this.miFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																				   this.miFile_NewPrjoect,
+																				   this.miFile_NewProject,
 																				   this.miFile_OpenFile,
 																				   this.miFile_SaveProject,
-																				   this.miFile_Sperator1,
+																				   this.miFile_Separator1,
 																				   this.miFile_Print,
 																				   this.miFile_PrintPreview,
-																				   this.miFile_PageSteup,
-																				   this.miFile_Seperator2,
+																				   this.miFile_PageSetup,
+																				   this.miFile_Separator2,
 																				   this.miFile_Prefrences,
-																				   this.miFile_Seperator3,
+																				   this.miFile_Separator3,
 																				   this.miFile_Exit});
 			this.miFile.Text = "&File";
 			// 
-			// miFile_NewPrjoect
+			// miFile_NewProject
 			// 
-			this.miFile_NewPrjoect.Index = 0;
-			this.miFile_NewPrjoect.Text = "&New";
-			this.miFile_NewPrjoect.Click += new System.EventHandler(this.miFile_NewPrjoect_Click);
+			this.miFile_NewProject.Index = 0;
+			this.miFile_NewProject.Text = "&New";
+			this.miFile_NewProject.Click += new System.EventHandler(this.miFile_NewProject_Click);
 			// 
 			// miFile_OpenFile
 			// 
@@ -795,10 +795,10 @@ namespace BririMex.Observer
 			this.miFile_SaveProject.Text = "&Save";
 			this.miFile_SaveProject.Click += new System.EventHandler(this.miFile_SaveProject_Click);
 			// 
-			// miFile_Sperator1
+			// miFile_Separator1
 			// 
-			this.miFile_Sperator1.Index = 3;
-			this.miFile_Sperator1.Text = "-";
+			this.miFile_Separator1.Index = 3;
+			this.miFile_Separator1.Text = "-";
 			// 
 			// miFile_Print
 			// 
@@ -812,16 +812,16 @@ namespace BririMex.Observer
 			this.miFile_PrintPreview.Text = "Print Preview";
 			this.miFile_PrintPreview.Click += new System.EventHandler(this.miFile_PrintPreview_Click);
 			// 
-			// miFile_PageSteup
+			// miFile_PageSetup
 			// 
-			this.miFile_PageSteup.Index = 6;
-			this.miFile_PageSteup.Text = "Page Setup";
-			this.miFile_PageSteup.Click += new System.EventHandler(this.miFile_PageSteup_Click);
+			this.miFile_PageSetup.Index = 6;
+			this.miFile_PageSetup.Text = "Page Setup";
+			this.miFile_PageSetup.Click += new System.EventHandler(this.miFile_PageSetup_Click);
 			// 
-			// miFile_Seperator2
+			// miFile_Separator2
 			// 
-			this.miFile_Seperator2.Index = 7;
-			this.miFile_Seperator2.Text = "-";
+			this.miFile_Separator2.Index = 7;
+			this.miFile_Separator2.Text = "-";
 			// 
 			// miFile_Prefrences
 			// 
@@ -829,10 +829,10 @@ namespace BririMex.Observer
 			this.miFile_Prefrences.Text = "Preferences";
 			this.miFile_Prefrences.Click += new System.EventHandler(this.miFile_Prefrences_Click);
 			// 
-			// miFile_Seperator3
+			// miFile_Separator3
 			// 
-			this.miFile_Seperator3.Index = 9;
-			this.miFile_Seperator3.Text = "-";
+			this.miFile_Separator3.Index = 9;
+			this.miFile_Separator3.Text = "-";
 			// 
 			// miFile_Exit
 			// 
@@ -847,11 +847,11 @@ namespace BririMex.Observer
 																				   this.miItem_NewItem,
 																				   this.miItem_EditItem,
 																				   this.miItem_Delete,
-																				   this.miItem_Seperator1,
+																				   this.miItem_Separator1,
 																				   this.miItem_PDF,
-																				   this.miItem_Sepeartor2,
+																				   this.miItem_Separator2,
 																				   this.miItem_Properties,
-																				   this.miItem_Refersh});
+																				   this.miItem_Refresh});
 			this.miItem.Text = "&Item";
 			// 
 			// miItem_NewItem
@@ -872,10 +872,10 @@ namespace BririMex.Observer
 			this.miItem_Delete.Text = "Delete";
 			this.miItem_Delete.Click += new System.EventHandler(this.miItem_Delete_Click);
 			// 
-			// miItem_Seperator1
+			// miItem_Separator1
 			// 
-			this.miItem_Seperator1.Index = 3;
-			this.miItem_Seperator1.Text = "-";
+			this.miItem_Separator1.Index = 3;
+			this.miItem_Separator1.Text = "-";
 			// 
 			// miItem_PDF
 			// 
@@ -883,10 +883,10 @@ namespace BririMex.Observer
 			this.miItem_PDF.Text = "PDF Export";
 			this.miItem_PDF.Click += new System.EventHandler(this.miItem_PDF_Click);
 			// 
-			// miItem_Sepeartor2
+			// miItem_Separator2
 			// 
-			this.miItem_Sepeartor2.Index = 5;
-			this.miItem_Sepeartor2.Text = "-";
+			this.miItem_Separator2.Index = 5;
+			this.miItem_Separator2.Text = "-";
 			// 
 			// miItem_Properties
 			// 
@@ -894,11 +894,11 @@ namespace BririMex.Observer
 			this.miItem_Properties.Text = "Properties";
 			this.miItem_Properties.Click += new System.EventHandler(this.miItem_Properties_Click);
 			// 
-			// miItem_Refersh
+			// miItem_Refresh
 			// 
-			this.miItem_Refersh.Index = 7;
-			this.miItem_Refersh.Text = "Refresh";
-			this.miItem_Refersh.Click += new System.EventHandler(this.miItem_Refersh_Click);
+			this.miItem_Refresh.Index = 7;
+			this.miItem_Refresh.Text = "Refresh";
+			this.miItem_Refresh.Click += new System.EventHandler(this.miItem_Refresh_Click);
 			// 
 			// miDatabase
 			// 
@@ -933,9 +933,9 @@ namespace BririMex.Observer
 			this.miView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																				   this.miView_MenuToolBar,
 																				   this.miView_ItemToolbar,
-																				   this.miView_Sepeartor2,
+																				   this.miView_Separator2,
 																				   this.miView_ProjectTree,
-																				   this.miView_Seperator1,
+																				   this.miView_Separator1,
 																				   this.miView_Chart,
 																				   this.miView_Table});
 			this.miView.Text = "View";
@@ -954,10 +954,10 @@ namespace BririMex.Observer
 			this.miView_ItemToolbar.Text = "Side Toolbar";
 			this.miView_ItemToolbar.Click += new System.EventHandler(this.miView_ItemToolbar_Click);
 			// 
-			// miView_Sepeartor2
+			// miView_Separator2
 			// 
-			this.miView_Sepeartor2.Index = 2;
-			this.miView_Sepeartor2.Text = "-";
+			this.miView_Separator2.Index = 2;
+			this.miView_Separator2.Text = "-";
 			// 
 			// miView_ProjectTree
 			// 
@@ -966,10 +966,10 @@ namespace BririMex.Observer
 			this.miView_ProjectTree.Text = "Project Tree";
 			this.miView_ProjectTree.Click += new System.EventHandler(this.miView_ProjectTree_Click);
 			// 
-			// miView_Seperator1
+			// miView_Separator1
 			// 
-			this.miView_Seperator1.Index = 4;
-			this.miView_Seperator1.Text = "-";
+			this.miView_Separator1.Index = 4;
+			this.miView_Separator1.Text = "-";
 			// 
 			// miView_Chart
 			// 
@@ -2166,7 +2166,7 @@ namespace BririMex.Observer
 			miItem_Delete.Enabled = tbbDelete.Enabled ;
 			miItem_PDF.Enabled = tbbPublishPDF.Enabled ;
 			miItem_Properties.Enabled = tbbProperties.Enabled ;
-			miItem_Refersh.Enabled = tbbProperties.Enabled ;
+			miItem_Refresh.Enabled = tbbProperties.Enabled ;
 
 			miDatabase_Properties.Enabled = tbbProperties.Enabled ;
 			miDatabase_Refresh.Enabled = tbbProperties.Enabled ;
@@ -2654,7 +2654,7 @@ namespace BririMex.Observer
 		#region Menu Items
 
 		#region File
-		private void miFile_NewPrjoect_Click(object sender, System.EventArgs e)
+		private void miFile_NewProject_Click(object sender, System.EventArgs e)
 		{
 			NewDocument();
 		}
@@ -2679,7 +2679,7 @@ namespace BririMex.Observer
 			PrintPreview();
 		}
 
-		private void miFile_PageSteup_Click(object sender, System.EventArgs e)
+		private void miFile_PageSetup_Click(object sender, System.EventArgs e)
 		{
 			PageSetup();
 		}
@@ -2721,7 +2721,7 @@ namespace BririMex.Observer
 			Properties();		
 		}
 
-		private void miItem_Refersh_Click(object sender, System.EventArgs e)
+		private void miItem_Refresh_Click(object sender, System.EventArgs e)
 		{
 			RefreshOp();		
 		}

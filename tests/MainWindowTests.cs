@@ -159,7 +159,7 @@ namespace BririMex.Tests
 
 			Select("FoodMart", "Sales");
 			ArrayList dimensions = Sales.Dimensions;
-			Run(window, "miItem_Refersh_Click");
+			Run(window, "miItem_Refresh_Click");
 			Assert.NotSame(dimensions, Sales.Dimensions);
 			Assert.Contains("Product Name: Apple Juice", Shown);
 			File.Delete(server);
@@ -219,7 +219,7 @@ namespace BririMex.Tests
 			Select("FoodMart", "Sales", "Views", "Sales by store");
 			string layout = ((AxOWC11.AxPivotTable)Ui.Get(window, "axPivotTable")).XMLData;
 
-			Run(window, "miFile_NewPrjoect_Click");
+			Run(window, "miFile_NewProject_Click");
 
 			Assert.Equal(layout, View.XmlData);
 			Assert.Null(Node("FoodMart"));
