@@ -16,7 +16,7 @@ namespace BririMex.Observer.LogicLayer
 		/// <summary>
 		/// Written into every saved file; loading any file with a different version string throws.
 		/// </summary>
-		private const string DOCUMENTEVRSION="2.0";
+		private const string DOCUMENTVERSION="2.0";
 		private const string CONNECTIONS="Connections";
 	
 		private System.Collections.Hashtable olapConnections;
@@ -102,7 +102,7 @@ namespace BririMex.Observer.LogicLayer
 		{
 			string version = info.GetString(VERSIONNAME);
 			// Exact string comparison; no older or newer format is accepted.
-			if(version.CompareTo(DOCUMENTEVRSION)==0)
+			if(version.CompareTo(DOCUMENTVERSION)==0)
 			{						
 				this.olapConnections = info.GetValue(CONNECTIONS,typeof(System.Collections.Hashtable)) as System.Collections.Hashtable;				
 			}
@@ -117,7 +117,7 @@ namespace BririMex.Observer.LogicLayer
 		/// </summary>
 		public void GetObjectData(SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			info.AddValue(VERSIONNAME,DOCUMENTEVRSION);			
+			info.AddValue(VERSIONNAME,DOCUMENTVERSION);			
 			info.AddValue(CONNECTIONS,olapConnections);
 		}		
 	}
