@@ -2394,14 +2394,14 @@ namespace BririMex.Observer
 						{
 							AddH3(hierarchy.Name + ": \n");
   						}
-						foreach (Level levels in hierarchy.Levels)
+						foreach (Level level in hierarchy.Levels)
 						{
 							sb.Remove(0, sb.Length) ;
-  							if (levels.Name != string.Empty)
+  							if (level.Name != string.Empty)
 							{
-								AddH3(levels.Name + ": ");
+								AddH3(level.Name + ": ");
 							}
- 							foreach (Member member in levels.Members)
+ 							foreach (Member member in level.Members)
 							{
 								sb.Append(member.Name);
 								sb.Append(" ");
@@ -2480,15 +2480,15 @@ namespace BririMex.Observer
 					pivotView.TitleBar.Visible = false ;
 					PivotGroupAxis columnAxis = pivotView.ColumnAxis ;
 
-					foreach(string dimenesion in logicalView.YDims)
+					foreach(string dimension in logicalView.YDims)
 					{
-						columnAxis.InsertFieldSet(pivotView.FieldSets[dimenesion],null, true) ;
+						columnAxis.InsertFieldSet(pivotView.FieldSets[dimension],null, true) ;
 					}
 					PivotGroupAxis rowAxis = pivotView.RowAxis ;
-					foreach(string dimenesion in logicalView.XDims)
+					foreach(string dimension in logicalView.XDims)
 					{
-						PivotFieldSet set = pivotView.FieldSets[dimenesion] ;
-	 					rowAxis.InsertFieldSet(pivotView.FieldSets[dimenesion],null, true) ;
+						PivotFieldSet set = pivotView.FieldSets[dimension] ;
+	 					rowAxis.InsertFieldSet(pivotView.FieldSets[dimension],null, true) ;
 					}
 					PivotFilterAxis filterAxis = pivotView.FilterAxis ;
 					foreach(string dimension in logicalView.PageDims)

@@ -20,7 +20,7 @@ namespace BririMex.Observer
 		/// Placed below lpTitle: the title panel ends at 24 + 56 = 80, so y 88 leaves an 8-unit
 		/// gap.
 		/// </summary>
-		private BririMex.PDFLIB.Report.SDLayoutPanel lpNotText;
+		private BririMex.PDFLIB.Report.SDLayoutPanel lpNoteText;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -59,16 +59,16 @@ namespace BririMex.Observer
 			this.pdfNotePage = new BririMex.PDFLIB.Report.SDPage();
 			this.lpTitle = new BririMex.PDFLIB.Report.SDLayoutPanel();
 			this.lbNoteTitle = new BririMex.PDFLIB.Report.SDLabel();
-			this.lpNotText = new BririMex.PDFLIB.Report.SDLayoutPanel();
+			this.lpNoteText = new BririMex.PDFLIB.Report.SDLayoutPanel();
 			this.txNote = new BririMex.PDFLIB.Report.SDText();
 			this.pdfNotePage.SuspendLayout();
 			this.lpTitle.SuspendLayout();
-			this.lpNotText.SuspendLayout();
+			this.lpNoteText.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// pdfNotePage
 			// 
-			this.pdfNotePage.Controls.Add(this.lpNotText);
+			this.pdfNotePage.Controls.Add(this.lpNoteText);
 			this.pdfNotePage.Controls.Add(this.lpTitle);
 			this.pdfNotePage.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(162)));
 			this.pdfNotePage.Location = new System.Drawing.Point(16, 16);
@@ -101,15 +101,15 @@ namespace BririMex.Observer
 			this.lbNoteTitle.Text = "sdLabel1";
 			this.lbNoteTitle.WordSpace = 0F;
 			// 
-			// lpNotText
+			// lpNoteText
 			// 
-			this.lpNotText.BackColor = System.Drawing.SystemColors.Window;
-			this.lpNotText.Controls.Add(this.txNote);
-			this.lpNotText.Location = new System.Drawing.Point(32, 88);
-			this.lpNotText.Name = "lpNotText";
-			this.lpNotText.Size = new System.Drawing.Size(584, 504);
-			this.lpNotText.TabIndex = 1;
-			this.lpNotText.Text = "sdLayoutPanel1";
+			this.lpNoteText.BackColor = System.Drawing.SystemColors.Window;
+			this.lpNoteText.Controls.Add(this.txNote);
+			this.lpNoteText.Location = new System.Drawing.Point(32, 88);
+			this.lpNoteText.Name = "lpNoteText";
+			this.lpNoteText.Size = new System.Drawing.Size(584, 504);
+			this.lpNoteText.TabIndex = 1;
+			this.lpNoteText.Text = "sdLayoutPanel1";
 			// 
 			// txNote
 			// 
@@ -137,7 +137,7 @@ namespace BririMex.Observer
 			this.Text = "NoteReportDesignerForm";
 			this.pdfNotePage.ResumeLayout(false);
 			this.lpTitle.ResumeLayout(false);
-			this.lpNotText.ResumeLayout(false);
+			this.lpNoteText.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}

@@ -52,7 +52,7 @@ namespace BririMex.Observer {
 		private BririMex.PDFLIB.Report.SDText txNote;
 		private BririMex.PDFLIB.Report.SDPage pdfNotePage;
 		private BririMex.PDFLIB.Report.SDLabel lbNoteTitle;
-		private BririMex.PDFLIB.Report.SDLayoutPanel lpNotText;
+		private BririMex.PDFLIB.Report.SDLayoutPanel lpNoteText;
 		private BririMex.PDFLIB.Report.SDPage pdfTablePage;
 		private BririMex.PDFLIB.Report.SDLayoutPanel lpTableTitle;
 		private BririMex.PDFLIB.Report.SDLabel lblTableTitle;
@@ -322,13 +322,13 @@ namespace BririMex.Observer {
 			pdfNotePage = new BririMex.PDFLIB.Report.SDPage();
 			lpNoteTitle = new BririMex.PDFLIB.Report.SDLayoutPanel();
 			lbNoteTitle = new BririMex.PDFLIB.Report.SDLabel();
-			lpNotText = new BririMex.PDFLIB.Report.SDLayoutPanel();
+			lpNoteText = new BririMex.PDFLIB.Report.SDLayoutPanel();
 			txNote = new BririMex.PDFLIB.Report.SDText();
 			// 
 			// pdfNotePage
 			// 
 			pdfNotePage.Controls.AddRange(new System.Windows.Forms.Control[] {
-																				lpNotText,
+																				lpNoteText,
 																				lpNoteTitle});
 			pdfNotePage.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(162)));
 			pdfNotePage.Location = new System.Drawing.Point(16, 16);
@@ -364,16 +364,16 @@ namespace BririMex.Observer {
 			lbNoteTitle.Text = note.Name;
 			lbNoteTitle.WordSpace = 0F;
 			// 
-			// lpNotText
+			// lpNoteText
 			// 
-			lpNotText.BackColor = System.Drawing.SystemColors.Window;
-			lpNotText.Controls.AddRange(new System.Windows.Forms.Control[] {
+			lpNoteText.BackColor = System.Drawing.SystemColors.Window;
+			lpNoteText.Controls.AddRange(new System.Windows.Forms.Control[] {
 				txNote});
-			lpNotText.Location = new System.Drawing.Point(32, 88);
-			lpNotText.Name = "lpNotText";
-			lpNotText.Size = new System.Drawing.Size(584, 504);
-			lpNotText.TabIndex = 1;
-			lpNotText.Text = "sdLayoutPanel1";
+			lpNoteText.Location = new System.Drawing.Point(32, 88);
+			lpNoteText.Name = "lpNoteText";
+			lpNoteText.Size = new System.Drawing.Size(584, 504);
+			lpNoteText.TabIndex = 1;
+			lpNoteText.Text = "sdLayoutPanel1";
 			//
 			// txNote
 			//
