@@ -53,13 +53,13 @@ namespace BririMex.Observer.LogicLayer
 				localconnectionString+="InsertInto=INSERT INTO LocalSales (Time.Year, Time.Quarter, Time.Month, Product.[Product Name], Measures.Quantity)";
 				localconnectionString+=" SELECT Sales.[time:year], Sales.[time:Quarter],Sales.[time:Month], Sales.[product:product name], Sales.[measures:line item quantity]";
 				localconnectionString+=" From Sales";
-				string sTabName="";
-				string str3="";
-				int iOptions=0;										
+				string userID="";
+				string password="";
+				int options=0;										
 				
 				ADODB.ConnectionClass cnn = new ADODB.ConnectionClass();					
 				cnn.ConnectionString = localconnectionString;
-				cnn.Open(localconnectionString, sTabName, str3, iOptions); // open a connection
+				cnn.Open(localconnectionString, userID, password, options); // open a connection
 				cnn.Close();
 			}
 			catch(Exception ex)
