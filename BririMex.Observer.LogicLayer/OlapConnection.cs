@@ -103,7 +103,7 @@ namespace BririMex.Observer.LogicLayer
 		public void EditConnectionString()
 		{
 			MSDASC.DataLinks dl = new MSDASC.DataLinksClass ();
-			ADODB_Connection conn = new ADODB.ConnectionClass () as ADODB._Connection ;
+			ADODB_Connection conn = new ADODB.ConnectionClass () ;
 			conn.ConnectionString = this.connectionString ;
 			object connObj = conn ;
 			// Only a confirmed dialog changes the string; cancel leaves it untouched.

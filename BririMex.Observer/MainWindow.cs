@@ -1915,7 +1915,7 @@ namespace BririMex.Observer
 			}
 			if (databaseData != null)
 			{
-				connectionInfo = document.Connections[(object)databaseData.Title] as OlapConnection;
+				connectionInfo = document.Connections[databaseData.Title] as OlapConnection;
 			}
 			return connectionInfo ;
 			}

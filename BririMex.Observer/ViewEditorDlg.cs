@@ -193,7 +193,7 @@ namespace BririMex.Observer
 					}
 					TaskItem ti =new TaskItem();
 					ti.Text = dim.Name;
-					ti.Anchor = ((System.Windows.Forms.AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right));
+					ti.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 					ti.BackColor = System.Drawing.Color.Transparent;
 					ti.Expando = this.expdoDimensions;
 					ti.ImageIndex = 0;
@@ -217,7 +217,7 @@ namespace BririMex.Observer
 					{
 						TaskItem ti =new TaskItem();
 						ti.Text = member.Name;
-						ti.Anchor = ((System.Windows.Forms.AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right));
+						ti.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 						ti.BackColor = System.Drawing.Color.Transparent;
 						ti.Expando = this.expdoMeasuers;
 						ti.ImageIndex = 0;
@@ -464,7 +464,7 @@ namespace BririMex.Observer
 				StringFormatFlags.NoClip;
 
 			Point ptStart = new Point(0,0), ptEnd= new Point(0,0);
-			Pen pen = new Pen(ColorManager.ForegroundColor,(int)WIDTH);
+			Pen pen = new Pen(ColorManager.ForegroundColor,WIDTH);
 			foreach(object obj in list)
 			{
 				// The offset is applied before drawing, so the first label sits one step past the
