@@ -72,7 +72,6 @@ namespace BririMex.Observer.LogicLayer
 		{
 			try
 			{
-				connectionString = connectionString;
 				ADOMD.CatalogClass cat = new ADOMD.CatalogClass();
 				cat.let_ActiveConnection(connectionString);
 				// The name comes from the catalog, which is also the document key in Document.

@@ -1328,10 +1328,9 @@ namespace BririMex.Observer
 			tableFileName = Path.ChangeExtension( Path.GetTempFileName() , ImageType ) ;
 			axChartSpace.ExportPicture( chartFileName , ImageType,	ImageSize, ImageSize );
 			axPivotTable.ExportPicture( tableFileName, ImageType, ImageSize, ImageSize);
-			LogicalView logicalView = displayedView ;
 			rtbData.Clear();
 			string rtfFile = string.Empty ;
-			foreach(DictionaryEntry entry in logicalView.Notes)
+			foreach(DictionaryEntry entry in displayedView.Notes)
 			{
 				Note noteData = entry.Value as Note ;
 				int index = noteData.Data.IndexOf(@"{\fonttbl");
@@ -1511,7 +1510,6 @@ namespace BririMex.Observer
 			TreeNode node = MenuNode ;
 			Cube cube = GetMenuCube() ;
 			LogicalView logicalView = GetMenuView() ;
-			TreeNode parent = node.Parent ;
 			node.Remove() ;
         
 			// Remove the view
@@ -1600,14 +1598,7 @@ namespace BririMex.Observer
 			axChartSpace.ExportPicture( chartFileName , ImageType,	ImageSize, ImageSize );
 			axPivotTable.ExportPicture( tableFileName, ImageType, ImageSize, ImageSize);
 
-			// Get the parent 
 			PDFPublishDlg publisher = new PDFPublishDlg() ;
-			TreeNode parentNode = MenuNode ;
-			TreeNodeData nodeData = parentNode.Tag as TreeNodeData ;
-			if (nodeData.Type == NodeType.Cube)
-			{
-				parentNode = MenuNode.Nodes[0];
-			}
 			publisher.Cube = GetMenuCube() ;
 			publisher.logicView = GetMenuView() ;
 			publisher.chartFileName = chartFileName;
@@ -1619,8 +1610,6 @@ namespace BririMex.Observer
 		private void NewNote()
 		{
 			NoteEditorDlg noteEditor = new NoteEditorDlg() ;
-			OlapConnection olapConnection = GetMenuConnection() ;
-			Cube cube = GetMenuCube() ;
 			LogicalView logicalView = GetMenuView() ;
 
 			noteEditor.noteData = new Note() ;
@@ -1645,8 +1634,6 @@ namespace BririMex.Observer
 		private void EditNote()
 		{
 			NoteEditorDlg noteEditor = new NoteEditorDlg() ;
-			OlapConnection olapConnection = GetMenuConnection() ;
-			Cube cube = GetMenuCube() ;
 			LogicalView logicalView = GetMenuView() ;
 			noteEditor.noteData = GetMenuNote() ;
 
@@ -1667,7 +1654,6 @@ namespace BririMex.Observer
 
 		private void DeleteNote()
 		{
-			OlapConnection olapConnection = GetMenuConnection() ;
 			LogicalView logicalView = GetMenuView() ;
 			Note note = GetMenuNote() ;
 			logicalView.Notes.Remove(note.Name) ;
@@ -2487,7 +2473,6 @@ namespace BririMex.Observer
 					PivotGroupAxis rowAxis = pivotView.RowAxis ;
 					foreach(string dimension in logicalView.XDims)
 					{
-						PivotFieldSet set = pivotView.FieldSets[dimension] ;
 	 					rowAxis.InsertFieldSet(pivotView.FieldSets[dimension],null, true) ;
 					}
 					PivotFilterAxis filterAxis = pivotView.FilterAxis ;
@@ -2579,14 +2564,13 @@ namespace BririMex.Observer
 			{
 				// Print the first page with the ChartSpace 
 				Graphics graphics = e.Graphics ;
-				LogicalView logicalView = displayedView;
 				Font titleFont = new Font(FontName, HeadingFontSize, FontStyle.Underline | FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
- 				SizeF textSize = graphics.MeasureString(logicalView.Name, titleFont) ;
+ 				SizeF textSize = graphics.MeasureString(displayedView.Name, titleFont) ;
 
 				float x = (e.MarginBounds.Width - textSize.Width)/2 ;
  				float y = H3FontSize;
  				Brush brush = new SolidBrush(ColorManager.ForegroundColor) ;
-				graphics.DrawString(logicalView.Name, titleFont, brush, x , y );
+				graphics.DrawString(displayedView.Name, titleFont, brush, x , y );
 				y += textSize.Height + 20 ;
 				
 				Image pictureImage = new Bitmap(chartFileName);
