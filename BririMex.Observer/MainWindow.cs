@@ -1146,44 +1146,44 @@ namespace BririMex.Observer
 			{
 				case NodeType.Catalog:	
 				{
-					Projecttree.SelectedImageIndex = 1 ;
+					Projecttree.SelectedImageIndex = (int)NodeType.Catalog ;
 					DisplayCatalog() ;
 					break ;
 				}
 				case NodeType.Cube:
 				{
-					Projecttree.SelectedImageIndex = 2 ;
+					Projecttree.SelectedImageIndex = (int)NodeType.Cube ;
 					DisplayCube() ;
 					break ;
 				}
 				case NodeType.Note:
 				{
-					Projecttree.SelectedImageIndex = 4 ;
+					Projecttree.SelectedImageIndex = (int)NodeType.Note ;
 					DisplayNote() ;
 					break ;
 				}
 				case NodeType.Notes:
 				{
-					Projecttree.SelectedImageIndex = 3 ;
+					Projecttree.SelectedImageIndex = (int)NodeType.Notes ;
 					DisplayNotes() ;
 					break ;
 				}
 				case NodeType.Root:
 				{
-					Projecttree.SelectedImageIndex = 0 ;
+					Projecttree.SelectedImageIndex = (int)NodeType.Root ;
 					DisplayRoot() ;
 					break ;
 				}
 				case NodeType.View:
 				{
-					Projecttree.SelectedImageIndex = 6 ;
+					Projecttree.SelectedImageIndex = (int)NodeType.View ;
 					DisplayView();
 					bViewDisplayed = true ;
 					break ;
 				}
 				case NodeType.Views:
 				{
-					Projecttree.SelectedImageIndex = 5 ;
+					Projecttree.SelectedImageIndex = (int)NodeType.Views ;
 					DisplayViews() ;
 					break ;
 				}
