@@ -105,7 +105,8 @@ namespace BririMex.UI.Controls
 		{
 			timer.Stop();
 			timer.Dispose();
-			Close();
+			// Mono ignores Close on a form while another's modal dialog is up; Dispose closes it.
+			Dispose();
 		}
 
 		protected override void OnPaint(PaintEventArgs e)

@@ -332,6 +332,22 @@ namespace BririMex.Tests
 			Assert.Contains("Version:" + Application.ProductVersion, shown);
 		}
 
+		[Fact]
+		public void SplashClosesAfterItsPeriodAlsoWhileADialogIsOpen()
+		{
+			Form dialog = new Form();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 6000;
+			timer.Tick += delegate { dialog.Close(); };
+			timer.Start();
+			dialog.ShowDialog();
+			timer.Dispose();
+			foreach (Form form in Application.OpenForms)
+			{
+				Assert.IsNotType<SplashScreen>(form);
+			}
+		}
+
 		private static string Texts(Control control)
 		{
 			string texts = control.Text;
