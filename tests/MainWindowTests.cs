@@ -335,6 +335,7 @@ namespace BririMex.Tests
 		[Fact]
 		public void SplashClosesAfterItsPeriodAlsoWhileADialogIsOpen()
 		{
+			// The window opened for the test shows its splash for 5 s; a dialog stays open past that.
 			Form dialog = new Form();
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 6000;
