@@ -1293,7 +1293,7 @@ namespace BririMex.Observer
 			// Display the print dialog box.
 			printDocument.PrintController = new StandardPrintController() ;
 			printDialog.PrinterSettings = printDocument.PrinterSettings ;
-			PrintPageEventHandler printPageHandlerByteRange;
+			PrintPageEventHandler printPageHandler;
 			if (DisplayMode == NodeType.View)
 			{
 				// Prepare Images for printPage
@@ -1303,14 +1303,14 @@ namespace BririMex.Observer
 
 				printDocument.PrinterSettings.MaximumPage = 1 + ( (tempHTMLTable.Length / 80) / 50 ) ;
 
-				printPageHandlerByteRange = new PrintPageEventHandler(printDocument_ViewPrintPage) ;
-				printDocument.PrintPage += printPageHandlerByteRange ;
+				printPageHandler = new PrintPageEventHandler(printDocument_ViewPrintPage) ;
+				printDocument.PrintPage += printPageHandler ;
 			}
 			else 
 			{
 				printDocument.PrinterSettings.MaximumPage = rtbData.TextLength / 80 / 50;
-				printPageHandlerByteRange = new PrintPageEventHandler(printDocument_PrintPage) ;
-				printDocument.PrintPage += printPageHandlerByteRange ;
+				printPageHandler = new PrintPageEventHandler(printDocument_PrintPage) ;
+				printDocument.PrintPage += printPageHandler ;
 			}
   			printDialog.AllowSelection = true ;
 			printDialog.AllowSomePages= true ;
@@ -1319,7 +1319,7 @@ namespace BririMex.Observer
 				printDocument.Print();
 			}
 
-			printDocument.PrintPage -= printPageHandlerByteRange ;
+			printDocument.PrintPage -= printPageHandler ;
  		}
 
 		private void ViewPrintPrep()
@@ -1346,24 +1346,24 @@ namespace BririMex.Observer
 			// Set the printer document property for the print preview dialog
 			printPreviewDialog.Document = printDocument ;
 			printDocument.PrintController = new PreviewPrintController() ;
-			PrintPageEventHandler printPageHandlerByteRange;
+			PrintPageEventHandler printPageHandler;
 			if (DisplayMode == NodeType.View)
 			{
 				// Prepare Images for printPage
 				ViewPrintPrep() ;
  			
-				printPageHandlerByteRange = new PrintPageEventHandler(printDocument_ViewPrintPage) ;
-				printDocument.PrintPage += printPageHandlerByteRange ;
+				printPageHandler = new PrintPageEventHandler(printDocument_ViewPrintPage) ;
+				printDocument.PrintPage += printPageHandler ;
 			}
 			else 
 			{
-				printPageHandlerByteRange = new PrintPageEventHandler(printDocument_PrintPage) ;
-				printDocument.PrintPage += printPageHandlerByteRange ;
+				printPageHandler = new PrintPageEventHandler(printDocument_PrintPage) ;
+				printDocument.PrintPage += printPageHandler ;
 			}
 			printDocument.PrinterSettings.MaximumPage = rtbData.TextLength / 80 / 50;
 			printPreviewDialog.ShowDialog() ;
 
-			printDocument.PrintPage -= printPageHandlerByteRange ;
+			printDocument.PrintPage -= printPageHandler ;
  		}
 
 		private void PageSetup()
